@@ -36,6 +36,7 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		const int OutputRate = 48000;
 		AudioClip current;
 		[NonSerialized] bool playing;
 		[NonSerialized] float position;
@@ -68,18 +69,19 @@ namespace UnityEngine
 
 		/// <summary>
 		/// The magnitudes of a windowed Fourier transform of twice as many samples as bins, taken
-		/// from the current time; zeros when nothing plays.
+		/// from the current time at the output rate (48 kHz, so a bin is about 23 Hz with 1024
+		/// bins); zeros when nothing plays.
 		/// </summary>
 		public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
 		{
 			Array.Clear(samples, 0, samples.Length);
 			if (!playing) return;
-			int n = samples.Length * 2, start = (int)(position * current.frequency);
+			int n = samples.Length * 2;
 			double[] re = new double[n], im = new double[n];
 			for (int i = 0; i < n; i++)
 			{
 				double w = window == FFTWindow.Hamming ? 0.54 - 0.46 * Math.Cos(2 * Math.PI * i / (n - 1)) : 1;
-				re[i] = current.Sample(start + i, channel) * w;
+				re[i] = current.Sample((int)((position + (double)i / OutputRate) * current.frequency), channel) * w;
 			}
 			Fft(re, im);
 			for (int k = 0; k < samples.Length; k++)
