@@ -60,7 +60,7 @@ public static class GameScene {
 		money.AddComponent<MoneyCollector>();
 		UI("MoneyIcon", money.transform, -1, 0).AddComponent<SpriteRenderer>();
 
-		BuildEndGame(cam.transform, buttons[(int)ButtonType.NextLevelEndGame]);
+		BuildEndGame(cam.transform, buttons);
 
 		// The track with index 1 comes first, so that only the sort by index puts it second.
 		BuildTrack2();
@@ -206,7 +206,7 @@ public static class GameScene {
 		background.GetComponent<MeshRenderer>().sharedMaterials = new Material[] { new Material() };
 	}
 
-	static void BuildEndGame (Transform cam, GameObject nextLevelButton) {
+	static void BuildEndGame (Transform cam, GameObject[] buttons) {
 		GameObject g = UI("EndGame", cam, 0, 0);
 		Animator a = Anim(g, "out");
 		a.table.triggers.Add("endgamein", "endgamemenuin");
@@ -218,7 +218,11 @@ public static class GameScene {
 		end.start1 = Mesh(UI("Star1", g.transform, -2, 1), 1);
 		end.start2 = Mesh(UI("Star2", g.transform, 0, 1), 1);
 		end.start3 = Mesh(UI("Star3", g.transform, 2, 1), 1);
-		end.nextLevelButton = nextLevelButton;
+		// The end screen's buttons show and hide with it.
+		for(int i = (int)ButtonType.RestartButtonEndGame; i <= (int)ButtonType.NextLevelEndGame; i++){
+			buttons[i].transform.parent = g.transform;
+		}
+		end.nextLevelButton = buttons[(int)ButtonType.NextLevelEndGame];
 		end.moneyCollected = UI("EndMoney", g.transform, 0, -1).AddComponent<TextMesh>();
 	}
 
