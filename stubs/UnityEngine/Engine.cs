@@ -187,8 +187,8 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 	}
 
-	public enum KeyCode { Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{

@@ -88,14 +88,13 @@ namespace UnityEngine
 	/// </summary>
 	public class Camera : Behaviour
 	{
-		float? fixedAspect;
 		Matrix4x4? customProjection;
 
 		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5;
 		public float depth { get; set; }
 		public CameraClearFlags clearFlags { get; set; }
-		public float aspect { get { return fixedAspect ?? (float)Screen.width / Screen.height; } set { fixedAspect = value; } }
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		public Matrix4x4 projectionMatrix
 		{
