@@ -322,13 +322,24 @@ public class PlayTests : GameTest {
 	[Fact]
 	public void DeathStopsTheRunAndSpaceRetriesFromTheCheckpoint () {
 		Play(0);
-		RunTo(35);
+		// Where the track's background stood at each x of the player.
+		Transform background = Object.FindObjectOfType<BackgroundLevel>().transform;
+		System.Collections.Generic.Dictionary<float, float> backgroundAt = new System.Collections.Generic.Dictionary<float, float>();
+		while(X < 35){
+			backgroundAt[X] = background.position.x;
+			host.Frame();
+		}
 		Assert.Equal("2/9", Money);
-		// Past the checkpoint: another lane, a coin, then the police man hits.
+		// Past the checkpoint: another lane, a coin, then the police man hits and the camera shakes.
 		host.Key(KeyCode.UpArrow);
 		host.Wait(0.3f);
 		RunTo(45);
 		Assert.Equal("3/9", Money);
+		while(game.GameState == GameState.Started){
+			host.Frame();
+		}
+		host.Frame();
+		Assert.NotEqual(X + 5, game.maincamera.transform.position.x, 3);
 		host.Wait(1.5f);
 		Assert.Equal(GameState.Finished, game.GameState);
 		Assert.True(game.spaceToRetry.activeSelf);
@@ -347,6 +358,9 @@ public class PlayTests : GameTest {
 		Assert.Equal("Attempts 2", Runner.attempts.text.Trim());
 		Assert.Equal("2/9", Money);
 		Assert.Equal("UMD", Lanes);
+		Assert.Equal(X + 5, game.maincamera.transform.position.x, 3);
+		float checkpoint = backgroundAt[System.Linq.Enumerable.First(backgroundAt.Keys, k => k >= 33)];
+		Assert.InRange(background.position.x, checkpoint - 0.15f, checkpoint + 0.15f);
 	}
 
 	[Fact]
@@ -359,8 +373,11 @@ public class PlayTests : GameTest {
 		Assert.Equal(GameState.Paused, game.GameState);
 		Assert.False(game.music.isPlaying);
 		float x = X;
+		Transform background = Object.FindObjectOfType<BackgroundLevel>().transform;
+		float held = background.position.x;
 		host.Wait(0.5f);
 		Assert.Equal(x, X);
+		Assert.Equal(held, background.position.x);
 
 		host.Click(ButtonType.ResumeButton);
 		Assert.Equal("pausemenuout", pause.currentState);
@@ -368,6 +385,7 @@ public class PlayTests : GameTest {
 		Assert.True(game.music.isPlaying);
 		host.Wait(0.5f);
 		Assert.True(X > x + 3);
+		Assert.True(background.position.x > held + 1.5f);
 
 		host.Click(ButtonType.BackButton);
 		Assert.Equal(GameState.Paused, game.GameState);
@@ -376,6 +394,7 @@ public class PlayTests : GameTest {
 		Assert.Equal("pausemenuout", pause.currentState);
 		Assert.Equal(GameState.Started, game.GameState);
 		Assert.True(X < 1);
+		Assert.InRange(background.position.x, 0, 0.3f);
 		Assert.Equal("0/9", Money);
 
 		host.Click(ButtonType.BackButton);
