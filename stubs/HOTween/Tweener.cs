@@ -51,12 +51,6 @@ namespace Holoville.HOTween
 			{
 				return;
 			}
-			UnityEngine.Object unityTarget = target as UnityEngine.Object;
-			if (unityTarget is not null && !unityTarget)
-			{
-				Kill();
-				return;
-			}
 			time += dt;
 			if (time < parms.delay)
 			{
