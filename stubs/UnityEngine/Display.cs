@@ -89,7 +89,6 @@ namespace UnityEngine
 		public void Play(string stateName) { Enter(stateName); }
 		public void SetTrigger(string name) { pendingTriggers.Add(name); }
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = currentState }; }
 
 		void Enter(string stateName)
