@@ -126,6 +126,8 @@ public static class GameScene {
 		Animator a = Anim(g, "idle");
 		a.table.events.Add("entry", "PlayGame");
 		a.table.events.Add("hit", "Dead");
+		// The hit clip lasts as long as the knock-back; its Dead event comes at its end.
+		a.table.lengths.Add("hit", 0.5f);
 		Player player = g.AddComponent<Player>();
 		player.jumpTime = 0.6f;
 		player.flashEffect = Particles("Flash Effect", g.transform);

@@ -243,7 +243,7 @@ public class PlayTests : GameTest {
 		host.Key(KeyCode.Space);
 		Assert.Equal("UMD", Lanes);
 		MoveTo(37);
-		host.Wait(0.5f);
+		host.Wait(1);
 		Assert.Equal(GameState.Finished, game.GameState);
 		Assert.InRange(X, 38, 40);
 	}
@@ -275,7 +275,7 @@ public class PlayTests : GameTest {
 		Transform rocket = Item("RocketMarker", 84).GetComponentInChildren<RocketScript>().transform;
 		Assert.True(rocket.GetComponent<SpriteRenderer>().enabled);
 		Assert.True(rocket.position.x > 84);
-		host.Wait(1.2f);
+		host.Wait(1.7f);
 		Assert.Equal(GameState.Finished, game.GameState);
 		Assert.InRange(X, 81, 84);
 	}
@@ -338,16 +338,19 @@ public class PlayTests : GameTest {
 		while(game.GameState == GameState.Started){
 			host.Frame();
 		}
+		float x = X;
 		host.Frame();
 		Assert.NotEqual(X + 5, game.maincamera.transform.position.x, 3);
-		host.Wait(1.5f);
+		// The retry is offered once the hit has played; the player is knocked back, not running on.
+		for(int i = 0; game.GameState != GameState.Finished && i < 120; i++){
+			host.Frame();
+		}
 		Assert.Equal(GameState.Finished, game.GameState);
 		Assert.True(game.spaceToRetry.activeSelf);
 		Assert.Equal("space to retry", game.spaceToRetry.GetComponent<TextMesh>().text);
-		float x = X;
-		host.Wait(1);
 		Assert.True(X <= x);
 
+		// Space on that very frame.
 		host.Key(KeyCode.Space);
 		host.Frame();
 		Assert.Equal(GameState.Started, game.GameState);
@@ -361,6 +364,10 @@ public class PlayTests : GameTest {
 		Assert.Equal(X + 5, game.maincamera.transform.position.x, 3);
 		float checkpoint = backgroundAt[System.Linq.Enumerable.First(backgroundAt.Keys, k => k >= 33)];
 		Assert.InRange(background.position.x, checkpoint - 0.15f, checkpoint + 0.15f);
+		// It runs on from the checkpoint.
+		host.Wait(0.6f);
+		Assert.Equal(GameState.Started, game.GameState);
+		Assert.InRange(X, 34, 38.5f);
 	}
 
 	[Fact]

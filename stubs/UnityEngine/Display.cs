@@ -61,13 +61,15 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The host's state machine for an Animator: the first state, the state that each trigger leads
-	/// to (by default the trigger's own name) and the method sent as a message on entering a state.
+	/// to (by default the trigger's own name), the method sent as a message on entering a state and
+	/// the length in seconds of a state whose message comes at its end.
 	/// </summary>
 	public class AnimatorTable
 	{
 		public string defaultState = "";
 		public Dictionary<string, string> triggers = new Dictionary<string, string>();
 		public Dictionary<string, string> events = new Dictionary<string, string>();
+		public Dictionary<string, float> lengths = new Dictionary<string, float>();
 	}
 
 	public struct AnimatorStateInfo
@@ -83,6 +85,8 @@ namespace UnityEngine
 		[NonSerialized] List<string> pendingTriggers = new List<string>();
 		[NonSerialized] List<string> entered = new List<string>();
 		[NonSerialized] Dictionary<string, float> floats = new Dictionary<string, float>();
+		[NonSerialized] string lasting;
+		[NonSerialized] float enteredAt;
 
 		public string currentState { get { return state ?? (table != null ? table.defaultState : ""); } }
 
@@ -94,12 +98,14 @@ namespace UnityEngine
 		void Enter(string stateName)
 		{
 			state = stateName;
+			enteredAt = Time.time;
 			entered.Add(stateName);
 		}
 
 		/// <summary>
 		/// The animator's update: pending triggers move the state, then the events of the states
-		/// entered since the last update are sent.
+		/// entered since the last update are sent; a state with a length sends its event once it
+		/// has lasted that long, and none if it was left before.
 		/// </summary>
 		internal void Tick()
 		{
@@ -114,10 +120,22 @@ namespace UnityEngine
 			entered = new List<string>();
 			foreach (string s in states)
 			{
-				string method;
-				if (table != null && table.events.TryGetValue(s, out method))
-					gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+				if (table != null && table.lengths.ContainsKey(s)) lasting = s;
+				else Send(s);
 			}
+			if (lasting != state) lasting = null;
+			else if (lasting != null && Time.time + Engine.Epsilon >= enteredAt + table.lengths[lasting])
+			{
+				lasting = null;
+				Send(state);
+			}
+		}
+
+		void Send(string stateName)
+		{
+			string method;
+			if (table != null && table.events.TryGetValue(stateName, out method))
+				gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

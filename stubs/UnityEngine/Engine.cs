@@ -22,7 +22,7 @@ namespace UnityEngine
 		static List<KeyValuePair<string, Object>> resources = new List<KeyValuePair<string, Object>>();
 		static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 		static int frameCount;
-		const double Epsilon = 1e-4;
+		internal const double Epsilon = 1e-4;
 
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		internal static Vector3 mousePosition;
