@@ -167,7 +167,11 @@ public class Player : MonoBehaviour {
 
 	public void Jump (float jumpheight) {
 		
-		// Stops a fall in progress so the new rise starts from the current height.
+		// Stops a rise or fall in progress so the new rise starts from the current height.
+		if(jumptween != null){
+			jumptween.Kill();
+		}
+
 		if(falltween != null){
 			falltween.Kill();
 		}

@@ -141,6 +141,16 @@ public class PlayTests : GameTest {
 		RunTo(15.5f);
 		Assert.True(sound.GetComponent<AudioSource>().isPlaying);
 		Assert.Same(sound.GetComponent<MusicItem>().music.sounds[0], sound.GetComponent<AudioSource>().clip);
+
+		// A jump during a rise takes over from it: a pause then holds the player where it is.
+		Runner.Jump(2);
+		host.Wait(0.15f);
+		Runner.Jump(2);
+		host.Wait(0.1f);
+		host.Click(ButtonType.BackButton);
+		float y = Runner.transform.position.y;
+		host.Wait(0.5f);
+		Assert.Equal(y, Runner.transform.position.y);
 	}
 
 	[Fact]
