@@ -556,15 +556,15 @@ public class MainMenu : MonoBehaviour {
 		f2 = spectrum[7]+spectrum[8]+spectrum[9]+spectrum[10]+spectrum[11]+spectrum[12]+spectrum[13];
 		f3 = spectrum[14]+spectrum[15]+spectrum[16]+spectrum[17]+spectrum[18]+spectrum[19]+spectrum[20];
 		f4 = spectrum[21]+spectrum[22]+spectrum[23]+spectrum[24]+spectrum[25]+spectrum[26]+spectrum[27];
-		f5 = spectrum[28]+spectrum[29]+spectrum[30]+spectrum[31]+spectrum[32]+spectrum[34]+spectrum[35];
-		f6 = spectrum[36]+spectrum[37]+spectrum[38]+spectrum[39]+spectrum[40]+spectrum[41]+spectrum[42];
-		f7 = spectrum[43]+spectrum[44]+spectrum[45]+spectrum[46]+spectrum[47]+spectrum[48]+spectrum[49];
-		f8 = spectrum[50]+spectrum[51]+spectrum[52]+spectrum[53]+spectrum[54]+spectrum[55]+spectrum[56];
-		f9 = spectrum[57]+spectrum[58]+spectrum[59]+spectrum[60]+spectrum[61]+spectrum[62]+spectrum[63];
-		f10 = spectrum[64]+spectrum[65]+spectrum[66]+spectrum[67]+spectrum[68]+spectrum[69]+spectrum[70];
-		f11 = spectrum[71]+spectrum[72]+spectrum[73]+spectrum[74]+spectrum[75]+spectrum[76]+spectrum[77];
-		f12 = spectrum[78]+spectrum[79]+spectrum[80]+spectrum[81]+spectrum[82]+spectrum[83]+spectrum[84];
-		f13 = spectrum[85]+spectrum[86]+spectrum[87]+spectrum[88]+spectrum[89]+spectrum[90]+spectrum[90];
+		f5 = spectrum[28]+spectrum[29]+spectrum[30]+spectrum[31]+spectrum[32]+spectrum[33]+spectrum[34];
+		f6 = spectrum[35]+spectrum[36]+spectrum[37]+spectrum[38]+spectrum[39]+spectrum[40]+spectrum[41];
+		f7 = spectrum[42]+spectrum[43]+spectrum[44]+spectrum[45]+spectrum[46]+spectrum[47]+spectrum[48];
+		f8 = spectrum[49]+spectrum[50]+spectrum[51]+spectrum[52]+spectrum[53]+spectrum[54]+spectrum[55];
+		f9 = spectrum[56]+spectrum[57]+spectrum[58]+spectrum[59]+spectrum[60]+spectrum[61]+spectrum[62];
+		f10 = spectrum[63]+spectrum[64]+spectrum[65]+spectrum[66]+spectrum[67]+spectrum[68]+spectrum[69];
+		f11 = spectrum[70]+spectrum[71]+spectrum[72]+spectrum[73]+spectrum[74]+spectrum[75]+spectrum[76];
+		f12 = spectrum[77]+spectrum[78]+spectrum[79]+spectrum[80]+spectrum[81]+spectrum[82]+spectrum[83];
+		f13 = spectrum[84]+spectrum[85]+spectrum[86]+spectrum[87]+spectrum[88]+spectrum[89]+spectrum[90];
 		f14 = spectrum[91]+spectrum[92]+spectrum[93]+spectrum[94]+spectrum[95]+spectrum[96]+spectrum[97];
 
 	}
