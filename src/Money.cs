@@ -6,7 +6,7 @@ public class Money : Item,Iitems {
 	public AudioClip[] moneySound;
 	public ParticleSystem impact;
 	private ParticleSystem moneyeat;
-	private Vector2 initialscale;
+	private Vector3 initialscale;
 
 	public void Init(GameObject g){
 		base.Init (g);
