@@ -113,8 +113,7 @@ public class Platform : MonoBehaviour {
 	Sprite RandomSprite()
 	{
 		Sprite[] sprites = GameManager.platformManager.platformSprites;
-		Sprite sprite;
-		return sprite = sprites[Random.Range(0, sprites.Length)];
+		return sprites[Random.Range(0, sprites.Length)];
 	}
 	
 	/// <summary>
@@ -134,7 +133,7 @@ public class Platform : MonoBehaviour {
 			//change actualplatformtype
 			currentplatformposition = platformpos;
 			//On divise le temps en deux
-			Vector2 platformUpPosition = new Vector3(0,6);
+			Vector2 platformUpPosition = new Vector2(0,6);
 			// The first leg is not eased. Only the final leg uses easetype.
 			swicthtime = swicthtime/2;
 			HOTween.To(_transform, swicthtime ,new TweenParms() .Prop("position", new PlugVector3Y(platformUpPosition.y)) .OnComplete(SwitchToDownPosition));
@@ -143,10 +142,10 @@ public class Platform : MonoBehaviour {
 		{
 			//change actualplatformtype
 			currentplatformposition = platformpos;
-			Vector2 platformUpPosition = new Vector2(0,-6);
+			Vector2 platformDownPosition = new Vector2(0,-6);
 			//On divise le temps en deux
 			swicthtime = swicthtime/2;
-			HOTween.To(_transform, swicthtime ,new TweenParms() .Prop("position", new PlugVector3Y(platformUpPosition.y)) .OnComplete(SwitchToUpPosition));
+			HOTween.To(_transform, swicthtime ,new TweenParms() .Prop("position", new PlugVector3Y(platformDownPosition.y)) .OnComplete(SwitchToUpPosition));
 		}
 		else
 		{
