@@ -110,7 +110,7 @@ public class PlatformManager : MonoBehaviour {
 	public void SpawnPlatform(int platindex, PlatformPosition pp, Vector2 platformpos)
 	{
 		GameObject go = new GameObject("Platform"+pp);
-		platforms[platindex] = go.AddComponent<Platform>() as Platform;
+		platforms[platindex] = go.AddComponent<Platform>();
 		platforms[platindex].CurrentPlatformPosition = pp;
 		platforms[platindex].InitialPlatformPosition = pp;
 		platforms[platindex].Init(platformpos, maxGroundSpawnPerPlatform);
@@ -164,7 +164,7 @@ public class PlatformManager : MonoBehaviour {
 	{
 		Platform platform = platforms[0];
 		float epslion = 0.1f;
-		float obstacleposy = (float)obstaclepos.y;
+		float obstacleposy = obstaclepos.y;
 		if (obstacleposy >= downInitialPosition.y-epslion && obstacleposy < middleInitialPosition.y-epslion) 
 		{
 			platform = platforms[2];
