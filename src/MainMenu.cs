@@ -574,8 +574,7 @@ public class MainMenu : MonoBehaviour {
    /// </summary>
    public float[] GetSpectrumValue()
 	{
-		float[] spectrumValue ={f1,f2,f3,f4,f5,f6,f7,f8,f9,f10,f11,f12,f13,f14};
-		return spectrumValue;
+		return new float[] {f1,f2,f3,f4,f5,f6,f7,f8,f9,f10,f11,f12,f13,f14};
 	}
 
 	/// <summary>
@@ -583,9 +582,7 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	public bool InMainMenu()
 	{
-		bool eval1 = myAnimator.GetCurrentAnimatorStateInfo(0).IsName("mainmenu");
-		bool eval2 = myAnimator.GetCurrentAnimatorStateInfo(0).IsName("start");
-		return eval1 || eval2;
+		return myAnimator.GetCurrentAnimatorStateInfo(0).IsName("mainmenu") || myAnimator.GetCurrentAnimatorStateInfo(0).IsName("start");
 	}
 
 }
