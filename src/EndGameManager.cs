@@ -59,7 +59,7 @@ public class EndGameManager : MonoBehaviour {
         //2) check money number
         int levelmoney = GameManager._this.GetCurrentLevel().moneynumber;
         // Shows collected over total, e.g. "7 / 10".
-        moneyCollected.text = string.Empty + MoneyCollector.MoneyCollected + " / " + levelmoney;
+        moneyCollected.text = MoneyCollector.MoneyCollected + " / " + levelmoney;
         bool allmoneycollected;
         if (GameManager.moneyCollector.CheckIfMoneyCollectedIsFull(levelmoney))
         {
