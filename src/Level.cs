@@ -32,18 +32,18 @@ public class Level : MonoBehaviour {
 		// beat-box items add their own moneyNumber. The sum replaces the inspector value of
 		// moneynumber.
 		_transform = transform;
-		int items = 0;
+		int money = 0;
 		lastmusictime = 0;
 		myitem = new GameObject[_transform.childCount];
 		for(int i = 0; i < _transform.childCount; i++)
 		{
 			myitem[i] = _transform.GetChild(i).gameObject;
 			if (myitem[i].GetComponent<MoneyItem>()) {
-				items ++;
+				money ++;
 			} else if (myitem[i].GetComponent<BreakableItem>()) {
-				items += myitem[i].GetComponent<BreakableItem>().breakable.moneyNumber;
+				money += myitem[i].GetComponent<BreakableItem>().breakable.moneyNumber;
 			} else if (myitem[i].GetComponent<BeatBoxMoneyItem>()) {
-				items += myitem[i].GetComponent<BeatBoxMoneyItem>().beatboxmoney.moneyNumber;
+				money += myitem[i].GetComponent<BeatBoxMoneyItem>().beatboxmoney.moneyNumber;
 			}
 			
 			// Each child receives Init with itself as the argument. Children without an Init
@@ -51,7 +51,7 @@ public class Level : MonoBehaviour {
 			myitem[i].SendMessage("Init", myitem[i], SendMessageOptions.DontRequireReceiver);
 		}
 		
-		moneynumber = items;
+		moneynumber = money;
 		
 		// An existing scene object with the prefab's name is reused. Otherwise the prefab is
 		// loaded from Resources/BackgroundLevels. If neither exists, backgroundlevel stays null,
@@ -176,17 +176,17 @@ public class Level : MonoBehaviour {
 	
 	void SendMessageToAllMyItems(string methodName)
 	{
-		foreach(GameObject trm in myitem)
+		foreach(GameObject item in myitem)
 		{
-			trm.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
+			item.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
 	void SendMessageToAllMyItems(string methodName, bool checkpointreset)
 	{
-		foreach(GameObject trm in myitem)
+		foreach(GameObject item in myitem)
 		{
-			trm.SendMessage(methodName, checkpointreset, SendMessageOptions.DontRequireReceiver);
+			item.SendMessage(methodName, checkpointreset, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
